@@ -1,0 +1,4 @@
+namespace valnelia
+{
+    public delegate void BytesDownloadedEventHandler(ByteArgs e);
+}
