@@ -1194,11 +1194,11 @@ namespace FUSSoap.Fiscal
                 }
                 if (ReceiptData.ZastKod.Length != 32)
                 {
-                    ReceiptData.ZastKod = ProtectionCodeCalculator.Izracunaj(RegistrySettings.OwnerTaxId, InvoiceHeader.DatVrijeme, ReceiptFiles.ReceiptMarkNumber,
+                    ReceiptData.ZastKod = ZOI.Izracunaj(RegistrySettings.OwnerTaxId, InvoiceHeader.DatVrijeme, ReceiptFiles.ReceiptMarkNumber,
                         ReceiptFiles.OznPosPr, ReceiptFiles.DeviceMark, ReceiptData.IznosUkupno);
                 }
                 oInvoiceReqst.ProtectedID = ReceiptData.ZastKod;
-                ReceiptData.ZastKod10 = ProtectionCodeCalculator.IzracunajDest(ReceiptData.ZastKod, InvoiceHeader.DatVrijeme, RegistrySettings.OwnerTaxId);
+                ReceiptData.ZastKod10 = ZOI.IzracunajDest(ReceiptData.ZastKod, InvoiceHeader.DatVrijeme, RegistrySettings.OwnerTaxId);
                 if (DateTime.Now < RegistrySettings.dStartOnLine)
                 {
                     FiscalHelpers.TrcOutLog("D200", ReceiptFiles.sFileOut, "1" + ReceiptData.ZastKod + ReceiptData.ZastKod10);
@@ -1524,7 +1524,7 @@ namespace FUSSoap.Fiscal
             oBusinessPremise.ValidityDate = PremisesData.DatumPocetkaPrimjene;
             if (PremisesData.OznakaZatvaranja == "Z")
             {
-                oBusinessPremise.ClosingTag = ClosingTagType.Z;
+                oBusinessPremise.ClosingTag = ClosingTagType.None;
                 oBusinessPremise.ClosingTagSpecified = true;
             }
             if (PremisesData.sSoftwareIdstSlo.Trim().Length == 0)

@@ -69,7 +69,7 @@ namespace FUSSoap
             RegistrySettings.OwnerTaxId = "";
             RegistrySettings.PrivateKey = "";
             AppState.bStatusActiv = false;
-            Microsoft.Win32.RegistryKey cKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\MIVAREL\\FUSOAP\\VER.01");
+            Microsoft.Win32.RegistryKey cKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\RIPOSHR\\FUSOAP\\VER.01");
             if (cKey != null)
             {
                 RegistrySettings.sStartOnLine = (string)cKey.GetValue("sStartOnLine", "01.01.2013T07:00:00");

@@ -376,4 +376,47 @@ namespace FUSSoap.Shema
 			}
 		}
 	}
+
+	[GeneratedCodeAttribute("xsd", "4.0.30319.18020")]
+	[SerializableAttribute()]
+	[DebuggerStepThroughAttribute()]
+	[DesignerCategoryAttribute("code")]
+	[XmlTypeAttribute(AnonymousType=true, Namespace="http://www.fu.gov.si/")]
+	public class SalesBookTypeReferenceSalesBook : EntityBase<SalesBookTypeReferenceSalesBook>
+	{
+		private SalesBookIdentifierType referenceSalesBookIdentifierField;
+
+		private string referenceSalesBookIssueDateField;
+
+		public SalesBookTypeReferenceSalesBook()
+		{
+			this.referenceSalesBookIdentifierField = new SalesBookIdentifierType();
+		}
+
+		[XmlElementAttribute(Order=0)]
+		public SalesBookIdentifierType ReferenceSalesBookIdentifier
+		{
+			get
+			{
+				return this.referenceSalesBookIdentifierField;
+			}
+			set
+			{
+				this.referenceSalesBookIdentifierField = value;
+			}
+		}
+
+		[XmlElementAttribute(Order=1)]
+		public string ReferenceSalesBookIssueDate
+		{
+			get
+			{
+				return this.referenceSalesBookIssueDateField;
+			}
+			set
+			{
+				this.referenceSalesBookIssueDateField = value;
+			}
+		}
+	}
 }
