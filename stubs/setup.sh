@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # Sets up this Linux machine to run and test FUSSoap against the FURS stand-in (stubs/furs):
 # Debian packages, hosts lines, test certificates in Mono's stores, the Windows Run key, and the
-# stand-in itself on 127.0.0.1:9002 (log in stubs/certs/furs.log). Safe to run more than once.
+# stand-in itself on 127.0.0.1:9002 (certificates and log in ~/.fussoap-stubs). Safe to run more than once.
 set -euo pipefail
 here=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
-certs="$here/certs"
+certs="$HOME/.fussoap-stubs"
 TAXNUMBER=12345678
 P12PASS=fussoap
 
