@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -16,7 +15,6 @@ namespace FUSSoap.Shema
 			ns.Add("fu", "http://www.fu.gov.si/");
 			XmlWriterSettings settings = new XmlWriterSettings();
 			settings.OmitXmlDeclaration = true;
-			settings.Encoding = new UTF8Encoding(false);
 			using (StringWriter sw = new StringWriter())
 			using (XmlWriter xw = XmlWriter.Create(sw, settings))
 			{
