@@ -111,8 +111,8 @@ namespace FUSSoap
                 sret = sval[0] + ".00";
             else if (sval.Length == 2)
             {
-                if (sval[1].Length == 1)
-                    sval[1] = sval[1] + "0";
+                if (sval[1].Length < 2)
+                    sval[1] = sval[1].PadRight(2, '0');
                sret = sval[0] + "." + sval[1].Substring(0,2);
 
             }
@@ -580,6 +580,7 @@ namespace FUSSoap
                     XmlParseState.sMsg = "Error end group value not found ?";
                     return false;
                 }
+                XmlParseState.iGroupEnd = XmlParseState.iEnd;
             }
 
             if (String.IsNullOrEmpty(sValueBeg.Trim()) || String.IsNullOrEmpty(sValueEnd.Trim()))
@@ -589,7 +590,7 @@ namespace FUSSoap
             }
 
             XmlParseState.BeginIndex = sXml.IndexOf(sValueBeg, XmlParseState.iCursor);
-            if (XmlParseState.BeginIndex < 0)
+            if (XmlParseState.BeginIndex < 0 || (XmlParseState.bInit && XmlParseState.BeginIndex > XmlParseState.iGroupEnd))
             {
                 XmlParseState.sMsg = "Error begin search params not found ?";
                 return false;

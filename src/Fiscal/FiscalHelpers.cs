@@ -1562,6 +1562,12 @@ namespace FUSSoap.Fiscal
                         vFindStr = XmlParseState.sMid;
                     }
                     FiscalHelpers.TrcLog(vItem, vFindStr);
+                    echoStr = string.Format("{0}{1} {2}", "1", vItem, vFindStr);
+                    FiscalHelpers.TrcOutLog("D202", ReceiptFiles.sFileOut, echoStr);
+                    if (File.Exists(ReceiptFiles.sFileOut))
+                    {
+                        File.Delete(ReceiptFiles.sFilePath);
+                    }
                 }
                 else
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using FUSSoap;
 using FUSSoap.Fiscal;
@@ -29,6 +30,13 @@ namespace FUSSoap.Tests
             // the answer's MessageID is the request's
             Assert.Contains(sIzhod.Substring(sIzhod.Length - 36), File.ReadAllText(Directory.GetFiles(AppState.grandParent + "/FU-LOG", "????????.log")[0]));
             Assert.False(VFuIn("RACUN.in"));
+
+            // an amount typed with nothing after the decimal comma
+            string[] vejica = Racun(Davcna, "8");
+            vejica[2] = "D144" + "4,".PadRight(14) + "4,".PadRight(14);
+            Poslji("VEJICA", vejica);
+            Assert.Matches(Potrjen, Izhod("VEJICA"));
+            Assert.Contains("<fu:InvoiceAmount>4.00<", File.ReadAllText(Directory.GetFiles(AppState.grandParent + "/FU-LOG", "????????.log")[0]));
         }
 
         [Fact]
@@ -44,13 +52,16 @@ namespace FUSSoap.Tests
         [Fact]
         public void PrijavaPoslovnegaProstora()
         {
-            Poslji("PROSTOR",
+            string[] prostor =
+            {
                 "D169" + Davcna + "PPTEST",
                 "D170" + "1234" + "00012" + "1",
                 "D171" + "12".PadRight(10) + "A".PadRight(10) + "Glavna ulica",
                 "D172" + "1000" + "Ljubljana".PadRight(40) + "Ljubljana",
                 "D174" + Zdaj.Substring(0, 10),
-                "D176" + "87654321");
+                "D176" + "87654321"
+            };
+            Poslji("PROSTOR", prostor);
             Assert.Matches(@"^D2020[0-9a-f-]{36} Prijava ", Izhod("PROSTOR"));
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\RIPOSHR\FUSOAP\PPTEST"))
             {
@@ -58,6 +69,12 @@ namespace FUSSoap.Tests
             }
             Assert.Contains("Oznaka poslovnih prostorov      = PPTEST",
                 File.ReadAllText(AppState.grandParent + "/FU-LOG/prijavo in urejanje PP.txt", System.Text.Encoding.UTF8));
+
+            // FURS refuses the premise: the error is written back and the file is not sent again
+            prostor[0] = "D169" + "87654321" + "PPTUJ";
+            Poslji("PPTUJ", new[] { "D190" + "87654321" + Certifikat }.Concat(prostor).ToArray());
+            Assert.Matches(@"^D2021S005 ", Izhod("PPTUJ"));
+            Assert.False(VFuIn("PPTUJ.in"));
         }
 
         [Fact]

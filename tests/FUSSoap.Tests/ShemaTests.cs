@@ -1,4 +1,5 @@
 using System.Xml;
+using FUSSoap;
 using FUSSoap.Shema;
 using Xunit;
 
@@ -51,6 +52,15 @@ namespace FUSSoap.Tests
             doc.LoadXml(request.Serialize());
             Assert.Equal("Glavna", doc.SelectSingleNode("//fu:BPIdentifier/fu:RealEstateBP/fu:Address/fu:Street", Fu(doc)).InnerText);
             Assert.Equal("Z", doc.SelectSingleNode("//fu:ClosingTag", Fu(doc)).InnerText);
+        }
+
+        [Fact]
+        public void VrednostSeIsceLeZnotrajSkupine()
+        {
+            string xml = "<fu:Header><fu:MessageID>m1</fu:MessageID></fu:Header><fu:Error><fu:ErrorCode>S005</fu:ErrorCode></fu:Error>";
+            Assert.True(AppUtilities.PXml(xml, "<fu:MessageID>", "</fu:MessageID>", "<fu:Header>", "</fu:Header>", -1));
+            Assert.Equal("m1", XmlParseState.sMid);
+            Assert.False(AppUtilities.PXml(xml, "<fu:ErrorCode>", "</fu:ErrorCode>", "<fu:Header>", "</fu:Header>", -1));
         }
     }
 }

@@ -348,6 +348,7 @@ namespace FUSSoap
         public static bool bInit = false;
         public static Int32 BeginIndex = 0;
         public static Int32 iEnd = 0;
+        public static Int32 iGroupEnd = 0;
         public static Int32 iCursor = 0;
         public static string sMid = "";
         public static string sMsg = "";
