@@ -1524,7 +1524,7 @@ namespace FUSSoap.Fiscal
             oBusinessPremise.ValidityDate = PremisesData.DatumPocetkaPrimjene;
             if (PremisesData.OznakaZatvaranja == "Z")
             {
-                oBusinessPremise.ClosingTag = ClosingTagType.None;
+                oBusinessPremise.ClosingTag = ClosingTagType.Z;
                 oBusinessPremise.ClosingTagSpecified = true;
             }
             if (PremisesData.sSoftwareIdstSlo.Trim().Length == 0)

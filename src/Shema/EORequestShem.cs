@@ -10,7 +10,7 @@ namespace FUSSoap.Shema {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlEnumAttribute("Z")]
-        None,
+        Z,
         
     }
 

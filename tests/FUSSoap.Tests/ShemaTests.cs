@@ -47,7 +47,7 @@ namespace FUSSoap.Tests
             Assert.Null(doc.SelectSingleNode("//fu:ClosingTag", Fu(doc)));
 
             request.BusinessPremise.BPIdentifier.Item = new RealEstateBPType { Address = new AddressType { Street = "Glavna" } };
-            request.BusinessPremise.ClosingTag = ClosingTagType.None;
+            request.BusinessPremise.ClosingTag = ClosingTagType.Z;
             request.BusinessPremise.ClosingTagSpecified = true;
             doc.LoadXml(request.Serialize());
             Assert.Equal("Glavna", doc.SelectSingleNode("//fu:BPIdentifier/fu:RealEstateBP/fu:Address/fu:Street", Fu(doc)).InnerText);
