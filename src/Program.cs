@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using System.Data;
 using System.Xml.Serialization;
-using FUSSoap;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Reflection;
@@ -69,7 +68,7 @@ namespace FUSSoap
             RegistrySettings.OwnerTaxId = "";
             RegistrySettings.PrivateKey = "";
             AppState.bStatusActiv = false;
-            Microsoft.Win32.RegistryKey cKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("SOFTWARE\\RIPOSHR\\FUSOAP\\VER.01");
+            RegistryKey cKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\RIPOSHR\\FUSOAP\\VER.01");
             if (cKey != null)
             {
                 RegistrySettings.sStartOnLine = (string)cKey.GetValue("sStartOnLine", "01.01.2013T07:00:00");
@@ -119,9 +118,9 @@ namespace FUSSoap
                 RegistrySettings.disableTimeOut = (string)cKey.GetValue("disableTimeout", "0");
                 RegistrySettings.enableNewTask = (string)cKey.GetValue("enableNewTask", "0");
                 RegistrySettings.enableMoreCert = (string)cKey.GetValue("enableMoreCert", "0");
-                RegistrySettings.iTimeOut = ((int)(AppUtilities.RoundDec((string)cKey.GetValue("VrijemeTimeout", "4,00"), 2) * (decimal)1000));
-                RegistrySettings.iTimeOutRW = ((int)(AppUtilities.RoundDec((string)cKey.GetValue("VrijemeTimeoutRW", "7,00"), 2) * (decimal)1000));
-                RegistrySettings.iAutoUpit = (System.Convert.ToInt32((string)cKey.GetValue("AutomatskiUpit", "60")) * 1000);
+                RegistrySettings.iTimeOut = (int)(AppUtilities.RoundDec((string)cKey.GetValue("VrijemeTimeout", "4,00"), 2) * 1000);
+                RegistrySettings.iTimeOutRW = (int)(AppUtilities.RoundDec((string)cKey.GetValue("VrijemeTimeoutRW", "7,00"), 2) * 1000);
+                RegistrySettings.iAutoUpit = Convert.ToInt32((string)cKey.GetValue("AutomatskiUpit", "60")) * 1000;
                 cKey.Close();
             }
             else

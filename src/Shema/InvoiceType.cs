@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Xml.Schema;
-using System.Xml.Serialization;
 using System.Security.Permissions;
 using System.Diagnostics;
 using System.CodeDom.Compiler;
