@@ -484,25 +484,11 @@ namespace FUSSoap
 						invoiceType.OperatorTaxNumber = ReceiptData.OibOper;
 						invoiceType.ForeignOperatorSpecified = false;
 					}
-					string protectedId;
-					protectedId = ZOI.Izracunaj(new string[]
-					{
-						RegistrySettings.OwnerTaxId,
-						InvoiceHeader.DatVrijeme,
-						ReceiptFiles.ReceiptMarkNumber,
-						ReceiptFiles.OznPosPr,
-						ReceiptFiles.DeviceMark,
-						textRacunUkup.Text
-					});
+					string protectedId = ZOI.Izracunaj(RegistrySettings.OwnerTaxId, InvoiceHeader.DatVrijeme, ReceiptFiles.ReceiptMarkNumber,
+						ReceiptFiles.OznPosPr, ReceiptFiles.DeviceMark, textRacunUkup.Text);
 					invoiceType.ProtectedID = protectedId;
 					textZastKod.Text = protectedId;
-					string decimalRecord;
-					decimalRecord = ZOI.IzracunajDest(new string[]
-					{
-						protectedId,
-						InvoiceHeader.DatVrijeme,
-						RegistrySettings.OwnerTaxId
-					});
+					string decimalRecord = ZOI.IzracunajDest(protectedId, InvoiceHeader.DatVrijeme, RegistrySettings.OwnerTaxId);
 
 					txtBase10.Text = decimalRecord;
 

@@ -717,8 +717,7 @@ namespace FUSSoap
         //
         public static void TrcLogError(string sDesc, string sLogString)
         {
-            String sTime;
-            sTime = String.Format("{0:s}", DateTime.Now);
+            String sTime = String.Format("{0:s}", DateTime.Now);
 
             // Create a writer and open the file:
             AppState.bSnimanje = false;
@@ -772,7 +771,6 @@ namespace FUSSoap
             }
             catch (Exception ex)
             {
-                string msg = " Directory.GetFiles Exception: " + sFileName + " " + ex.Message;
                 TrcLogError("D888", " Directory.GetFiles Exception: " + ex.Message);
             }
 
@@ -924,17 +922,14 @@ namespace FUSSoap
             //
             if (sAtr == "R")
             {
-                FileAttributes attributes = System.IO.File.GetAttributes(fullPath);
                 System.IO.File.SetAttributes(fullPath, FileAttributes.ReadOnly);
             }
             else if (sAtr == "H")
             {
-                FileAttributes attributes = System.IO.File.GetAttributes(fullPath);
                 System.IO.File.SetAttributes(fullPath, FileAttributes.Hidden);
             }
             else
             {
-                FileAttributes attributes = System.IO.File.GetAttributes(fullPath);
                 System.IO.File.SetAttributes(fullPath, FileAttributes.Normal);
             }
             System.Threading.Thread.Sleep(50);

@@ -64,9 +64,7 @@ namespace FUSSoap.Fiscal
         public static string ZastitniKodIzracun(string certificateSubject, string sZaPotpis)
         {
             string sVr = "";
-            byte[] bytes = null;
-            X509Certificate2 certificate = null;
-            certificate = potpis.DohvatiCertifikat(RegistrySettings.PrivateCertName);
+            X509Certificate2 certificate = potpis.DohvatiCertifikat(RegistrySettings.PrivateCertName);
             if (certificate == null) { return ""; }
             if (certificate.HasPrivateKey)
             {
@@ -74,17 +72,15 @@ namespace FUSSoap.Fiscal
                 {
                     RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)certificate.PrivateKey;
                     byte[] dataBytes = Encoding.ASCII.GetBytes(sZaPotpis);
-                    bytes = rsa.SignData(dataBytes, new SHA1CryptoServiceProvider());
+                    byte[] bytes = rsa.SignData(dataBytes, new SHA1CryptoServiceProvider());
                     sVr = FiscalHelpers.GetMd5Hash(MD5.Create(), bytes);
                 }
-                catch (CryptographicException err)
+                catch (CryptographicException)
                 {
-                    string errorMessage = err.Message;
                     return "";
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string errorMessage = ex.Message;
                     return "";
                 }
             }
@@ -99,8 +95,7 @@ namespace FUSSoap.Fiscal
         {
             string sVrati = "";
 
-            X509Certificate2 certificate = null;
-            certificate = potpis.DohvatiCertifikat(RegistrySettings.PrivateCertName);
+            X509Certificate2 certificate = potpis.DohvatiCertifikat(RegistrySettings.PrivateCertName);
             if (certificate != null)
             {
                 if (certificate.HasPrivateKey)
@@ -459,12 +454,9 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = line.Substring(4, 5).Trim();
-            VatRates.Stopa[AppState.VatCount] = AppUtilities.StrDec(AppState.TempValueOne, 2);
-            AppState.TempValueOne = line.Substring(9, 14).Trim();
-            VatRates.Osnovica[AppState.VatCount] = AppUtilities.StrDec(AppState.TempValueOne, 2);
-            AppState.TempValueOne = line.Substring(23, (line.Length-23)).Trim();
-            VatRates.Iznos[AppState.VatCount] = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            VatRates.Stopa[AppState.VatCount] = AppUtilities.StrDec(line.Substring(4, 5).Trim(), 2);
+            VatRates.Osnovica[AppState.VatCount] = AppUtilities.StrDec(line.Substring(9, 14).Trim(), 2);
+            VatRates.Iznos[AppState.VatCount] = AppUtilities.StrDec(line.Substring(23, line.Length - 23).Trim(), 2);
             AppState.VatCount++;
         }
         public static void GetD147(string line)
@@ -474,12 +466,9 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = line.Substring(4, 5).Trim();
-            OtherTaxRates.Stopa[AppState.OtherTaxCount] = AppUtilities.StrDec(AppState.TempValueOne, 2);
-            AppState.TempValueOne = line.Substring(9, 14).Trim();
-            OtherTaxRates.Osnovica[AppState.OtherTaxCount] = AppUtilities.StrDec(AppState.TempValueOne, 2);
-            AppState.TempValueOne = line.Substring(23, (line.Length - 23)).Trim();
-            OtherTaxRates.Iznos[AppState.OtherTaxCount] = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            OtherTaxRates.Stopa[AppState.OtherTaxCount] = AppUtilities.StrDec(line.Substring(4, 5).Trim(), 2);
+            OtherTaxRates.Osnovica[AppState.OtherTaxCount] = AppUtilities.StrDec(line.Substring(9, 14).Trim(), 2);
+            OtherTaxRates.Iznos[AppState.OtherTaxCount] = AppUtilities.StrDec(line.Substring(23, line.Length - 23).Trim(), 2);
             AppState.OtherTaxCount++;
         }
         public static void GetD148(string line)
@@ -489,8 +478,7 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = (line.Substring(4, (line.Length - 4)).Trim());
-            ReceiptData.OtherTaxesAmount = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            ReceiptData.OtherTaxesAmount = AppUtilities.StrDec(line.Substring(4, line.Length - 4).Trim(), 2);
         }
         public static void GetD149(string line)
         {
@@ -499,8 +487,7 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = (line.Substring(4, (line.Length - 4)).Trim());
-            ReceiptData.OprostDobav = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            ReceiptData.OprostDobav = AppUtilities.StrDec(line.Substring(4, line.Length - 4).Trim(), 2);
         }
         public static void GetD150(string line)
         {
@@ -509,8 +496,7 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = (line.Substring(4, (line.Length - 4)).Trim());
-            ReceiptData.dobavPo76ClZak = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            ReceiptData.dobavPo76ClZak = AppUtilities.StrDec(line.Substring(4, line.Length - 4).Trim(), 2);
         }
         public static void GetD151(string line)
         {
@@ -519,8 +505,7 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = (line.Substring(4, (line.Length - 4)).Trim());
-            ReceiptData.neondavDobav = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            ReceiptData.neondavDobav = AppUtilities.StrDec(line.Substring(4, line.Length - 4).Trim(), 2);
         }
         public static void GetD152(string line)
         {
@@ -529,8 +514,7 @@ namespace FUSSoap.Fiscal
                 AppState.bFormatError = true;
                 return;
             }
-            AppState.TempValueOne = (line.Substring(4, (line.Length - 4)).Trim());
-            ReceiptData.dobavPosebUred = AppUtilities.StrDec(AppState.TempValueOne, 2);
+            ReceiptData.dobavPosebUred = AppUtilities.StrDec(line.Substring(4, line.Length - 4).Trim(), 2);
         }
         public static void GetD153(string line)
         {
@@ -1281,8 +1265,7 @@ namespace FUSSoap.Fiscal
                 AppState.sIdMessage = "";
                 doc = TlsSr.SendInvoice(fInvoiceReqst, RegistrySettings.PrivateCertName);
             }
-            string sOut;
-            sOut = "";
+            string sOut = "";
             if (doc != null)
             {
                 string vFindStr = "";
@@ -1780,14 +1763,12 @@ namespace FUSSoap.Fiscal
             string destFile;
             string exceptFileIn = AppState.sFileExcept;
             string sTmp = Path.GetFileName(AppState.sFileExcept).ToUpper();
-            string sExt;
             string sOutFile; /* Contr - 1 izhodna datoteka*/
             string errFile;
 
             int p = sTmp.LastIndexOf(".");
             if (p >= 0)
             {
-                sExt = sTmp.Substring(p, sTmp.Length - p).ToUpper();
                 sTmp = sTmp.Substring(0, p);
             }
             sOutFile = AppState.grandParent + "\\FU-OUT\\" + sTmp + ".out";
