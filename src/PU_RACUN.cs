@@ -218,10 +218,10 @@ namespace FUSSoap
 		public PU_RACUN()
 		{
 			InitializeComponent();
-			Load += new EventHandler(Form1_Load);
+			Load += new EventHandler(PU_RACUN_Load);
 		}
 
-		private void Form1_Load(object sender, EventArgs e)
+		private void PU_RACUN_Load(object sender, EventArgs e)
 		{
 			if (!AppUtilities.VerifyRegParams())
 			{
@@ -254,7 +254,7 @@ namespace FUSSoap
 			btnNoviRacun.Visible = false;
 		}
 
-		private void button1_Click_1(object sender, EventArgs e)
+		private void button1_Click(object sender, EventArgs e)
 		{
 			ReceiptFiles.ReceiptMarkNumber = textBrojRacuna.Text.Trim();
 			ReceiptFiles.OznPosPr = textOznakaPros.Text.Trim();
@@ -279,11 +279,11 @@ namespace FUSSoap
 				}
 				int iFrom = 0;
 				int iPosted = 0;
-				if (!AppUtilities.CovertStrToInt32(ReceiptFiles.ReceiptMarkNumber, out iFrom, out sMessage))
+				if (!AppUtilities.ConvertStrToInt32(ReceiptFiles.ReceiptMarkNumber, out iFrom, out sMessage))
 				{
 					MessageBox.Show(sMessage);
 				}
-				else if (!AppUtilities.CovertStrToInt32(ReceiptFiles.ProknjBrojRac, out iPosted, out sMessage))
+				else if (!AppUtilities.ConvertStrToInt32(ReceiptFiles.ProknjBrojRac, out iPosted, out sMessage))
 				{
 					MessageBox.Show(sMessage);
 				}
@@ -610,7 +610,7 @@ namespace FUSSoap
 			}
 		}
 
-		private void button3_Click_1(object sender, EventArgs e)
+		private void button3_Click(object sender, EventArgs e)
 		{
 			button3.Enabled = false;
 			TlsSoap webService = new TlsSoap();
@@ -1085,7 +1085,7 @@ namespace FUSSoap
 			button1.TabIndex = 1;
 			button1.Text = "Pošlji";
 			button1.UseVisualStyleBackColor = true;
-			button1.Click += new EventHandler(button1_Click_1);
+			button1.Click += new EventHandler(button1_Click);
 			label26.AutoSize = true;
 			label26.Location = new Point(209, 476);
 			label26.Name = "label26";
@@ -1098,7 +1098,7 @@ namespace FUSSoap
 			button3.TabIndex = 0;
 			button3.Text = "Echo odgovor strežnika FURS";
 			button3.UseVisualStyleBackColor = true;
-			button3.Click += new EventHandler(button3_Click_1);
+			button3.Click += new EventHandler(button3_Click);
 			label41.AutoSize = true;
 			label41.Location = new Point(536, 163);
 			label41.Name = "label41";

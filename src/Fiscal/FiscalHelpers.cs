@@ -73,7 +73,7 @@ namespace FUSSoap.Fiscal
                     RSACryptoServiceProvider rsa = (RSACryptoServiceProvider)certificate.PrivateKey;
                     byte[] dataBytes = Encoding.ASCII.GetBytes(sZaPotpis);
                     byte[] bytes = rsa.SignData(dataBytes, new SHA1CryptoServiceProvider());
-                    sVr = FiscalHelpers.GetMd5Hash(MD5.Create(), bytes);
+                    sVr = FiscalHelpers.GetMD5Hash(MD5.Create(), bytes);
                 }
                 catch (CryptographicException)
                 {
@@ -156,7 +156,7 @@ namespace FUSSoap.Fiscal
             return sBuilder.ToString();
         }
 
-        private static string GetMd5Hash(MD5 md5Hash, byte[] input)
+        private static string GetMD5Hash(MD5 md5Hash, byte[] input)
         {
             byte[] data = md5Hash.ComputeHash(input);
             StringBuilder sBuilder = new StringBuilder();

@@ -14,7 +14,7 @@ using FUSSoap.Fiscal;
 
 namespace FUSSoap
 {
-    public static class AppUtilities // == Util ==
+    public static class AppUtilities
     {
         //
         #region Inform
@@ -858,7 +858,7 @@ namespace FUSSoap
             Process.Start(startInfo);
             System.Windows.Forms.Application.Exit();
         }
-        public static bool CovertStrToInt32(string sIn, out int iOut, out string sMsg)
+        public static bool ConvertStrToInt32(string sIn, out int iOut, out string sMsg)
         {
             iOut = 0;
             sMsg = "";
@@ -881,7 +881,7 @@ namespace FUSSoap
             //
             int izrStev;
             string sError = "";
-            if (CovertStrToInt32(sIn, out izrStev, out sError))
+            if (ConvertStrToInt32(sIn, out izrStev, out sError))
             {
                 if (izrStev > 99999999 || izrStev < 10000000)
                 {
