@@ -638,7 +638,7 @@ namespace FUSSoap
             InvoiceHeader.DatVrijeme = "";
             InvoiceHeader.DatVrijSprem = "";
             InvoiceHeader.DatVrijSpremKnji = "";
-            InvoiceHeader.DatVrijSprem = "DatVrijSpremRef";
+            InvoiceHeader.DatVrijSprem = "";
             InvoiceHeader.OznSlijed = "";
 
             xspec.IznosOslobPdvSpecified = false;

@@ -227,6 +227,7 @@ namespace FUSSoap
 			{
 				MessageBox.Show("Parametri konfiguracija Certifikat ili OIB nisu ispravni ??");
 				Close();
+				return;
 			}
 			if (!AppUtilities.VerifyIDST(RegistrySettings.OwnerTaxId, out sMessage))
 			{
@@ -556,7 +557,7 @@ namespace FUSSoap
 					stopwatch.Start();
 					XmlDocument response = webService.SendInvoice(invoiceRequest, RegistrySettings.PrivateCertName);
 					stopwatch.Stop();
-					label26.Text = $"Odzivni čas: {stopwatch.Elapsed.Seconds}.{stopwatch.Elapsed.Milliseconds} [ss.msec]";
+					label26.Text = $"Odzivni čas: {(int)stopwatch.Elapsed.TotalSeconds}.{stopwatch.Elapsed.Milliseconds:000} [ss.msec]";
 					if (response != null)
 					{
 						string errorMessage = "";
@@ -621,7 +622,7 @@ namespace FUSSoap
 			stopwatch.Start();
 			XmlDocument response = webService.PosaljiEcho("Echo servera porezne uprave je ok");
 			stopwatch.Stop();
-			label26.Text = $"Odzivni čas: {stopwatch.Elapsed.Seconds}.{stopwatch.Elapsed.Milliseconds} [ss.msec]";
+			label26.Text = $"Odzivni čas: {(int)stopwatch.Elapsed.TotalSeconds}.{stopwatch.Elapsed.Milliseconds:000} [ss.msec]";
 			if (response != null)
 			{
 				string errorMessage = "";
@@ -876,6 +877,7 @@ namespace FUSSoap
 			chkStranac.TabStop = false;
 			chkStranac.Text = "Nima slovenske IDŠT";
 			chkStranac.UseVisualStyleBackColor = false;
+			chkStranac.CheckedChanged += new EventHandler(chkStranac_CheckedChanged);
 			label27.AutoSize = true;
 			label27.Font = new Font("Microsoft Sans Serif", 9.75f, FontStyle.Bold, GraphicsUnit.Point, (byte)238);
 			label27.ForeColor = SystemColors.HotTrack;
@@ -920,6 +922,7 @@ namespace FUSSoap
 			textRacunUkup.Size = new Size(161, 22);
 			textRacunUkup.TabIndex = 5;
 			textRacunUkup.Text = "0,00";
+			textRacunUkup.KeyPress += new KeyPressEventHandler(textRacunUkup_KeyPress);
 			label24.AutoSize = true;
 			label24.Location = new Point(16, 300);
 			label24.Name = "label24";

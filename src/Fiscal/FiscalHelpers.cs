@@ -106,6 +106,7 @@ namespace FUSSoap.Fiscal
                         Byte[] bytesToEncrypt = Encoding.UTF8.GetBytes(sZaPotpis);
                         Byte[] encryptedBytes = rsa.Encrypt(bytesToEncrypt, true);
                         sVrati = Convert.ToBase64String(encryptedBytes);
+                        DecryptString(certificate, sVrati);
                     }
                     catch (CryptographicException ex)
                     {
@@ -119,7 +120,6 @@ namespace FUSSoap.Fiscal
             }
 
             string md5Return = GetMD5Hash(sVrati);
-            DecryptString(certificate, sVrati);
             return md5Return;
         }
         private static string DecryptString(X509Certificate2 cert, string encrypted)
@@ -1783,7 +1783,7 @@ namespace FUSSoap.Fiscal
             {
                 return;
             }
-            FiscalHelpers.TrcOutLog("D299", ReceiptFiles.sFileOut, sExcept);
+            FiscalHelpers.TrcOutLog("D299", sOutFile, sExcept);
             if (File.Exists(sOutFile))
             {
                 File.Move(exceptFileIn, errFile);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FUSSoap;
 using Microsoft.Win32;
@@ -73,6 +74,14 @@ namespace FUSSoap.Tests
                 Kontrola<TextBox>(form, "textBrojRacuna").Text = "42";
                 Kontrola<TextBox>(form, "textRacunUkup").Text = "4,00";
                 Kontrola<TextBox>(form, "txtZaplacilo").Text = "4,00";
+                KeyPressEventArgs crka = new KeyPressEventArgs('a');
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Kontrola<TextBox>(form, "textRacunUkup"), new object[] { crka });
+                Assert.True(crka.Handled);
+                // a cashier with no Slovenian tax number: the operator's number is cleared, locked and not sent
+                Kontrola<TextBox>(form, "textOibOper").Text = "87654321";
+                Kontrola<CheckBox>(form, "chkStranac").Checked = true;
+                Assert.Equal("", Kontrola<TextBox>(form, "textOibOper").Text);
+                Assert.True(Kontrola<TextBox>(form, "textOibOper").ReadOnly);
                 // the message box with the EOR is closed as a user would
                 zapri.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.Close());
                 zapri.Start();
@@ -81,6 +90,8 @@ namespace FUSSoap.Tests
                 Assert.Matches("^[0-9a-f]{32}$", Kontrola<TextBox>(form, "textZastKod").Text);
                 Assert.Matches(@"^\d{39}" + Davcna + @"\d{13}$", Kontrola<TextBox>(form, "txtBase10").Text);
                 Assert.True(Kontrola<Button>(form, "btnNoviRacun").Visible);
+                Kontrola<Button>(form, "button3").PerformClick();
+                Assert.Matches(@"^Odzivni čas: \d+\.\d{3} \[ss\.msec\]$", Kontrola<Label>(form, "label26").Text);
                 Kontrola<Button>(form, "btnNoviRacun").PerformClick();
                 Assert.Equal("43", Kontrola<TextBox>(form, "textBrojRacuna").Text);
             }
@@ -88,6 +99,21 @@ namespace FUSSoap.Tests
             {
                 Assert.Equal("42", key.GetValue("BrOznRac"));
             }
+        }
+
+        [Fact]
+        public void RocniRacunZNapacnimiNastavitvamiSeZapreZEnimSporocilom()
+        {
+            RegistrySettings.OwnerTaxId = "1234567";
+            int iSporocil = 0;
+            using (PU_RACUN form = new PU_RACUN())
+            using (Timer zapri = new Timer { Interval = 500 })
+            {
+                zapri.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => { iSporocil++; f.Close(); });
+                zapri.Start();
+                form.Show();
+            }
+            Assert.Equal(1, iSporocil);
         }
     }
 }
